@@ -15,7 +15,7 @@ public class BGspawn : MonoBehaviour
     public Animator spawner;
 
     //Ved opstart hentes animatoren, og objektet destrueres efter 10 sekunder.
-    public void start()
+    public void Start()
     {
         spawner = gameObject.GetComponent<Animator>();
         Destroy(gameObject, 10);

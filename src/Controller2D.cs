@@ -8,7 +8,7 @@ public class Controller2D : MonoBehaviour
 	public LayerMask collisionMask;
 
 	/// <summary>
-	/// Ray counts are serialized but only a single top-left ray is cast below.
+	/// Ray counts are serialized but only a single left-edge ray is cast below.
 	/// </summary>
 	public int horizontalRayCount;
     public int verticalRayCount;
@@ -34,9 +34,10 @@ public class Controller2D : MonoBehaviour
     //For instance, when you hit the ceiling you want your v.y to be 0 (at least for a moment), if you're heading down and reached 0 velocity and is still accelerating, you'll get stuck.
 	public void Move(Vector3 velocity)
 	{
-		// Flags are cleared before the translate, so any collision results set earlier in the same
-		// frame are lost by the time Move returns.
+		// Flags are cleared first; VerticalCollisions sets them again and shortens the velocity before
+		// the translate.
 		collisions.Reset();
+		VerticalCollisions(ref velocity);
         transform.Translate(velocity);
 	}
 
@@ -49,9 +50,10 @@ public class Controller2D : MonoBehaviour
 		Bounds bounds = collider.bounds;
 		RaycastOrigins raycastOrigins = new RaycastOrigins();
 		raycastOrigins.topLeft = new Vector2(bounds.min.x, bounds.max.y);
-		// The ray starts at the top edge even when moving down, so downward hits are measured from
-		// the top.
-		RaycastHit2D hit = Physics2D.Raycast(raycastOrigins.topLeft + Vector2.right * (velocity.x), Vector2.up * directionY, rayLength, collisionMask);
+		raycastOrigins.bottomLeft = new Vector2(bounds.min.x, bounds.min.y);
+		// The ray starts at the bottom edge when moving down and at the top edge otherwise.
+		Vector2 rayOrigin = (directionY == -1) ? raycastOrigins.bottomLeft : raycastOrigins.topLeft;
+		RaycastHit2D hit = Physics2D.Raycast(rayOrigin + Vector2.right * (velocity.x), Vector2.up * directionY, rayLength, collisionMask);
 
 		if (hit)
 		{

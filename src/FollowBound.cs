@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds camera-follow settings and the focus box logic; nothing here moves a camera yet.
+/// Holds camera-follow settings and the focus box logic, and moves the camera after its target.
 /// </summary>
 public class FollowBound : MonoBehaviour
 {
@@ -12,6 +12,25 @@ public class FollowBound : MonoBehaviour
     public float verticalSmoothTime;
     public Transform Lava;
     public float maxDiff;
+
+    FocusArea focusArea;
+    float smoothLookVelocityX;
+    float smoothVelocityY;
+
+    void Start()
+    {
+        focusArea = new FocusArea(target.collider.bounds, focusAreaSize);
+    }
+
+    //The camera moves to the centre of the focus area, raised by verticalOffset, smoothed on each axis; its own z stays.
+    void LateUpdate()
+    {
+        focusArea.Update(target.collider.bounds);
+        Vector2 focusPosition = focusArea.centre + Vector2.up * verticalOffset;
+        focusPosition.x = Mathf.SmoothDamp(transform.position.x, focusPosition.x, ref smoothLookVelocityX, lookSmoothTimeX);
+        focusPosition.y = Mathf.SmoothDamp(transform.position.y, focusPosition.y, ref smoothVelocityY, verticalSmoothTime);
+        transform.position = new Vector3(focusPosition.x, focusPosition.y, transform.position.z);
+    }
 
     //This focusArea- struct, is used in order for the camera to move the way we want. Right now, the camera is locked to the player, if he goes out of the lines, e.g. below the lines/below the bottom border of the screen, the camera gets adjusted to the players end position.
     struct FocusArea

@@ -3,8 +3,12 @@ using UnityEngine;
 
 public class GameManager : MonoBehaviour
 {
-    /// <summary>
-    /// Static field is never assigned in this class, so it stays null unless set elsewhere.
-    /// </summary>
     public static GameManager instance;
+
+    //Brædtet lægges, når spillet starter.
+    void Awake()
+    {
+        instance = this;
+        GetComponent<BoardManager>().SetupScene();
+    }
 }

@@ -43,10 +43,11 @@ public class magicMissileBtn : MonoBehaviour
     }
 
     /// <summary>
-    /// Only waits the cooldown and ends; the missile routine is not started here.
+    /// Waits the cooldown, then starts the missile routine.
     /// </summary>
     IEnumerator Start()
     {
         yield return new WaitForSeconds(missileCooldown);
+        StartCoroutine(MissileMovementRoutine());
     }
 }

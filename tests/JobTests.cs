@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.Tilemaps;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -140,19 +141,25 @@ public class JobTests
     }
 
     [Fact]
-    public void SpawnBoxSpawnsWhileTheLeftButtonIsHeld()
+    public void SpawnBoxSpawnsWhileTheLeftButtonIsHeldAndGoesAfterTenSeconds()
     {
         var box = Add<BGspawn>("BGspawn");
-        box.spawner = box.gameObject.AddComponent<Animator>();
+        var animator = box.gameObject.AddComponent<Animator>();
         box.spawnBox = Add<AudioSource>("spawnBox");
+        Engine.Frame();
+        Assert.Same(animator, box.spawner);
         box.gameObject.SendMessage("OnMouseOver");
-        Assert.Empty(box.spawner.parameters);
+        Assert.Empty(animator.parameters);
         Assert.False(box.spawnBox.isPlaying);
 
         Input.mouseButtons[0] = true;
         box.gameObject.SendMessage("OnMouseOver");
-        Assert.True(box.spawner.parameters["Spawn"]);
+        Assert.True(animator.parameters["Spawn"]);
         Assert.True(box.spawnBox.isPlaying);
+        Engine.Run(9);
+        Assert.True(box.gameObject);
+        Engine.Run(1.1f);
+        Assert.False(box.gameObject);
     }
 
     [Fact]
@@ -214,5 +221,109 @@ public class JobTests
         Assert.Equal(-3 / 6.7082f, hand.hand.up.x, 3);
         Assert.Equal(6 / 6.7082f, hand.hand.up.y, 3);
         Assert.Equal(0, hand.hand.up.z);
+    }
+
+    [Fact]
+    public void BoardIsAWallColumnAtXZero()
+    {
+        var board = Add<BoardManager>("Board");
+        board.tileMap = board.gameObject.AddComponent<Tilemap>();
+        board.tileBase = new TileBase();
+        var manager = board.gameObject.AddComponent<GameManager>();
+        Engine.Frame();
+        Assert.Same(manager, GameManager.instance);
+        Assert.Equal(15, board.tileMap.tiles.Count);
+        for (int y = -7; y <= 7; y++)
+            Assert.Same(board.tileBase, board.tileMap.tiles[new Vector3Int(0, y, 0)]);
+    }
+
+    [Fact]
+    public void MagicHandFliesTowardTheMouseAfterItsCooldown()
+    {
+        var camera = Add<Camera>("Camera");
+        camera.transform.position = new Vector3(0, 0, -10);
+        Input.mousePosition = new Vector3(700, 300, 0); // world (5, 0)
+        var magic = Add<magicMissileBtn>("MagicHand");
+        magic.transform.position = new Vector3(5, 5, 0);
+        magic.cam = camera;
+        magic.missileOrigen = new GameObject("Origen").transform;
+        magic.missileOrigen.position = new Vector3(-1, 0, 0);
+        magic.missileCooldown = 1;
+        magic.missileRange = 1;
+        magic.missileSpeed = 1;
+        Engine.Run(0.9f);
+        Assert.Equal(new Vector3(5, 5, 0), magic.transform.position);
+
+        Engine.Run(0.2f);
+        Vector3 started = magic.transform.position;
+        Assert.Equal(0, started.y);
+        Assert.InRange(started.x, -0.99f, 4);
+        Engine.Run(0.1f);
+        Assert.True(magic.transform.position.x > started.x);
+        Engine.Run(1);
+        Vector3 stopped = magic.transform.position;
+        Engine.Run(1);
+        Assert.Equal(stopped, magic.transform.position);
+    }
+
+    [Fact]
+    public void CameraFollowsOnlyWhenTheTargetLeavesTheFocusBox()
+    {
+        var target = Add<Controller2D>("SpriteBoi");
+        var follow = Add<FollowBound>("Camera");
+        follow.transform.position = new Vector3(0, 0, -10);
+        follow.target = target;
+        follow.focusAreaSize = new Vector2(3, 5);
+        follow.verticalOffset = 1;
+        follow.lookSmoothTimeX = follow.verticalSmoothTime = 0.1f;
+        Engine.Run(2);
+        AssertNear(new Vector3(0, 3, -10), follow.transform.position); // box centre (0, 2) raised by 1
+
+        target.transform.position = new Vector3(0.8f, 1, 0);
+        Engine.Run(1);
+        AssertNear(new Vector3(0, 3, -10), follow.transform.position);
+
+        target.transform.position = new Vector3(4, 1, 0);
+        Engine.Frame();
+        Assert.InRange(follow.transform.position.x, 0.01f, 2.99f);
+        Engine.Run(2);
+        AssertNear(new Vector3(3, 3, -10), follow.transform.position);
+    }
+
+    static void AssertNear(Vector3 expected, Vector3 actual)
+    {
+        Assert.Equal(expected.x, actual.x, 3);
+        Assert.Equal(expected.y, actual.y, 3);
+        Assert.Equal(expected.z, actual.z, 3);
+    }
+
+    [Fact]
+    public void MoveStopsAtWhatLiesBelowOrAboveInTheMask()
+    {
+        var mover = Add<Controller2D>("SpriteBoi");
+        mover.gameObject.layer = 8;
+        mover.collisionMask = 1 << 0;
+        Box("Floor", -3); // top at -2.5
+        Box("Ceiling", 4); // bottom at 3.5
+        Box("Outside the mask", 1).gameObject.layer = 9;
+        Engine.Frame();
+
+        mover.Move(new Vector3(0, -5, 0));
+        Assert.Equal(-2, mover.transform.position.y, 4);
+        Assert.True(mover.collisions.below);
+        mover.Move(new Vector3(0, 10, 0));
+        Assert.Equal(3, mover.transform.position.y, 4);
+        Assert.True(mover.collisions.above && !mover.collisions.below);
+        mover.Move(new Vector3(1, -0.5f, 0));
+        Assert.Equal(new Vector3(1, 2.5f, 0), mover.transform.position);
+        Assert.False(mover.collisions.above || mover.collisions.below);
+    }
+
+    static BoxCollider2D Box(string name, float y)
+    {
+        var box = Add<BoxCollider2D>(name);
+        box.size = new Vector2(10, 1);
+        box.transform.position = new Vector3(0, y, 0);
+        return box;
     }
 }

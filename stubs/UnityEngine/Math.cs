@@ -46,6 +46,25 @@ namespace UnityEngine
         // 1 for zero, as in the engine.
         public static float Sign(float f) => f >= 0f ? 1f : -1f;
         public static float Abs(float f) => Math.Abs(f);
+
+        // Eases current toward target over about smoothTime seconds, one Time.deltaTime a call, like a
+        // critically damped spring, without passing the target.
+        public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
+        {
+            float omega = 2f / Math.Max(0.0001f, smoothTime);
+            float x = omega * Time.deltaTime;
+            float decay = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
+            float change = current - target;
+            float push = (currentVelocity + omega * change) * Time.deltaTime;
+            currentVelocity = (currentVelocity - omega * push) * decay;
+            float result = target + (change + push) * decay;
+            if (target - current > 0f == result > target)
+            {
+                currentVelocity = 0;
+                return target;
+            }
+            return result;
+        }
     }
 
     // Only named by an alias in BoardManager.cs.
