@@ -188,8 +188,9 @@ public class JobTests
         controller.gameObject.SendMessage("JumpStart");
         Assert.True(controller.jumpUp.isPlaying);
         Assert.False(controller.step.isPlaying);
+        controller.jumpUp.isPlaying = false;
         controller.gameObject.SendMessage("FootStep");
-        Assert.True(controller.step.isPlaying);
+        Assert.True(controller.step.isPlaying && controller.jumpUp.isPlaying);
     }
 
     [Fact]
