@@ -205,8 +205,7 @@ static class Program
         Say($"replay button: \"Level 1\" built again ({builds} builds)");
 
         Contact(destroyer, killable, 0);
-        Say($"Killable: active {killable.activeSelf}, monsterDeath playing {destroyer.monsterDeath.isPlaying}, pickUpPS at {destroyer.pickUpPS.transform.position}, "
-            + $"and as written the goal branch too: PickUpDestroyer enabled {destroyer.enabled}");
+        Say($"Killable: active {killable.activeSelf}, monsterDeath playing {destroyer.monsterDeath.isPlaying}, pickUpPS at {destroyer.pickUpPS.transform.position}, PickUpDestroyer enabled {destroyer.enabled}");
         Contact(enemy, boi.gameObject, 0);
         Say($"side contact with the enemy: gameOver playing {enemy.gameOver.isPlaying}");
         LevelBuiltAgain();

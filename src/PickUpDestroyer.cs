@@ -46,7 +46,7 @@ public class PickUpDestroyer : MonoBehaviour
         }
 
         //Hvis spriteboi rammer en btn med tag "Pickup", så sker flg. Boxen deakiveres, de visuelle- og lyd- effekter skabes, og pickup flyder ud fra midten ad boxen, for at skabe liv på spillebrættet.
-        if(collision.gameObject.CompareTag("Pickup"))
+        else if(collision.gameObject.CompareTag("Pickup"))
         {
             collision.gameObject.SetActive(false);
             pickUpSound.Play();

@@ -138,6 +138,7 @@ public class JobTests
         Assert.False(killable.activeSelf);
         Assert.True(killer.monsterDeath.isPlaying && killer.pickUpPS.isPlaying);
         Assert.Equal(killable.transform.position, killer.pickUpPS.transform.position);
+        Assert.True(killer.enabled && !killer.goalPS.isPlaying);
     }
 
     [Fact]
