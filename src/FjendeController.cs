@@ -15,10 +15,10 @@ public class FjendeController : MonoBehaviour
     {  
         if(collision.gameObject.CompareTag("Player") && isKillable)
         {
-            foreach (ContactPoint2D vec in collision.contacts){
+            foreach (ContactPoint2D contact in collision.contacts){
                 // A contact normal pointing almost straight up (y above 0.9) counts as a stomp
                 // from above.
-                if (vec.normal.y > 0.9f) {
+                if (contact.normal.y > 0.9f) {
                     this.gameObject.GetComponent<Animator>().Play("EkseDeath");
                     splatter.Play();
                     monsterDeath.Play();
