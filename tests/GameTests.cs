@@ -5,12 +5,12 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of ../shared/jobs.md, through the scripts as the engine joins them.
-public class JobTests
+// One test for each thing the game does, through the scripts as the engine joins them.
+public class GameTests
 {
     int levelBuilds;
 
-    public JobTests()
+    public GameTests()
     {
         Engine.Reset();
         SceneManager.Register("Level 1", () => levelBuilds++);
